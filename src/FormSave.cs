@@ -5,12 +5,12 @@ using System.IO;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Win32;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using PdfSharp;
-using PdfSharp.Pdf;
-using PdfSharp.Drawing;
-using PdfSharp.Drawing.Layout;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using PdfSharpCore;
+using PdfSharpCore.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Drawing.Layout;
 
 namespace Logger
 {
@@ -301,7 +301,6 @@ namespace Logger
             PdfPage     pdfPage    = pdfDoc.AddPage();      // Page used only to measure the header
             XGraphics   oGraf      = XGraphics.FromPdfPage(pdfPage);
             oGraf.MUH              = PdfFontEncoding.Unicode;
-            oGraf.MFEH             = PdfFontEmbedding.Default;
             // Measures the header text as drawn in 10 pt Arial. The top margin is that height plus
             // a fixed 52 pt, so the table starts below the header however many lines it has.
             XSize oksielinijki     = oGraf.MeasureString(GenerateHeader(),
@@ -402,7 +401,7 @@ namespace Logger
 
 
             // Create a renderer and prepare (=layout) the document
-            MigraDoc.Rendering.PdfDocumentRenderer renderer = new MigraDoc.Rendering.PdfDocumentRenderer(false, PdfFontEmbedding.Always);
+            MigraDocCore.Rendering.PdfDocumentRenderer renderer = new MigraDocCore.Rendering.PdfDocumentRenderer(false);
             renderer.Document = document;
 
             renderer.RenderDocument();

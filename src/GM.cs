@@ -3,6 +3,16 @@ using System.Windows.Forms;
 
 namespace Logger
 {
+    public enum E_LoggerStatus
+    {
+        UNKNOWN,
+        CABLE_USB_DISCONNECTED,
+        CABLE_USB_CONNECTED,
+        START_READ_CONFIGURATION,
+        READ_DATA,
+        LOGGER_NOT_RESPONDING
+    }
+
     public static class GM
     {
         public static MainForm oMainForm;

@@ -7,6 +7,8 @@ using System.Windows.Forms;
 
 namespace Logger
 {
+    public delegate void Response(cRamka oRamka);
+
     /// <summary>
     /// One command with its data split into blocks, plus response flags and callbacks.
     /// </summary>
