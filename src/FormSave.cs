@@ -406,6 +406,7 @@ namespace Logger
 
             renderer.RenderDocument();
             renderer.PdfDocument.Save(sPath);
+            Wait.Close();
         }
 
         /// <summary>

@@ -16,7 +16,11 @@ namespace DeviseReport
         {
             this.oBooleanParam = oBooleanParam;
             checkBoxValue.Checked = oBooleanParam.sValue == "true";
-            AddInput(checkBoxValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return checkBoxValue;
         }
 
         protected override void Save()

@@ -21,7 +21,11 @@ namespace DeviseReport
             numericUpDownValue.Minimum = oConvertableParam.GetMin() / 1000m;
             numericUpDownValue.Maximum = oConvertableParam.GetMax() / 1000m;
             numericUpDownValue.Value = oConvertableParam.iValue / 1000m;
-            AddInput(numericUpDownValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return numericUpDownValue;
         }
 
         protected override void Save()

@@ -18,7 +18,11 @@ namespace DeviseReport
             this.oDateParam = oDateParam;
             dateTimePickerValue.Format = DateTimePickerFormat.Short;
             dateTimePickerValue.Value = oDateParam.oDate;
-            AddInput(dateTimePickerValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return dateTimePickerValue;
         }
 
         protected override void Save()

@@ -18,7 +18,11 @@ namespace DeviseReport
             dateTimePickerValue.Format = DateTimePickerFormat.Custom;
             dateTimePickerValue.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             dateTimePickerValue.Value = oDateTimeParam.oDateTime;
-            AddInput(dateTimePickerValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return dateTimePickerValue;
         }
 
         protected override void Save()

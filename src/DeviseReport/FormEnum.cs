@@ -25,7 +25,11 @@ namespace DeviseReport
                 comboBoxValue.Items.Add(Translate.TranslateText(oItem.Value, Translate.eLang, Translate.eLanguages.English));
                 if (oItem.Value == oEnumParam.sValue) comboBoxValue.SelectedIndex = oCodes.Count - 1;
             }
-            AddInput(comboBoxValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return comboBoxValue;
         }
 
         protected override void Save()

@@ -18,7 +18,11 @@ namespace DeviseReport
             numericUpDownValue.Minimum = int.MinValue;
             numericUpDownValue.Maximum = int.MaxValue;
             numericUpDownValue.Value = int.Parse(oIntegerParam.sValue);
-            AddInput(numericUpDownValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return numericUpDownValue;
         }
 
         protected override void Save()

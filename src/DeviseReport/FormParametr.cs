@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using Logger;
@@ -10,7 +9,7 @@ namespace DeviseReport
     /// Wspólne okno zmiany parametru, jak FormTimeDuration: nazwa parametru, jedno pole z
     /// bieżącą wartością, Zapisz wysyła nową wartość ("s", potem "a"), Anuluj nic nie wysyła.
     /// </summary>
-    public class FormParametr : Form
+    public abstract class FormParametr : Form
     {
         private Button buttonCancel;
         private Button buttonSave;
@@ -25,16 +24,9 @@ namespace DeviseReport
         }
 
         /// <summary>
-        /// Pole wartości w miejscu przewidzianym w ramce.
+        /// Pole wartości danego okna; wołane z InitializeComponent, wartość wpisuje konstruktor okna.
         /// </summary>
-        protected void AddInput(Control oControl)
-        {
-            oControl.Font = new Font("Arial", 11F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-            oControl.Location = new Point(212, 22);
-            oControl.Size = new Size(293, 29);
-            oControl.TabIndex = 1;
-            groupBox1.Controls.Add(oControl);
-        }
+        protected abstract Control GetInput();
 
         /// <summary>
         /// Wysyła ścieżkę ze zmienną i nową wartością, potem odczyt konfiguracji.
@@ -50,9 +42,7 @@ namespace DeviseReport
             cSender.Add_Command("a", "");
         }
 
-        protected virtual void Save()
-        {
-        }
+        protected abstract void Save();
 
         private void buttonSave_Click(object sender, EventArgs e)
         {
@@ -65,6 +55,7 @@ namespace DeviseReport
             this.buttonSave = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
+            Control oInput = GetInput();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -95,12 +86,20 @@ namespace DeviseReport
             // 
             // groupBox1
             // 
+            this.groupBox1.Controls.Add(oInput);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Location = new System.Drawing.Point(12, 3);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(537, 64);
             this.groupBox1.TabIndex = 15;
             this.groupBox1.TabStop = false;
+            // 
+            // oInput
+            // 
+            oInput.Font = new System.Drawing.Font("Arial", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            oInput.Location = new System.Drawing.Point(212, 22);
+            oInput.Size = new System.Drawing.Size(293, 29);
+            oInput.TabIndex = 1;
             // 
             // label1
             // 

@@ -17,7 +17,11 @@ namespace DeviseReport
             this.oStringParam = oStringParam;
             textBoxValue.MaxLength = oStringParam.GetMax();
             textBoxValue.Text = oStringParam.sValue;
-            AddInput(textBoxValue);
+        }
+
+        protected override Control GetInput()
+        {
+            return textBoxValue;
         }
 
         protected override void Save()
