@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -107,11 +108,23 @@ namespace Logger.Tests
             oMainForm.BeginInvoke(oAction);
         }
 
+        /// <summary>
+        /// The shown window of that type other than the main window.
+        /// </summary>
         public T WaitForForm<T>() where T : Form
         {
             T oForm = null;
-            WaitFor(() => (oForm = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault())) != null);
+            WaitFor(() => (oForm = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f != oMainForm && f.Visible))) != null);
             return oForm;
+        }
+
+        public static IEnumerable<Control> All(Control oControl)
+        {
+            foreach (Control oChild in oControl.Controls)
+            {
+                yield return oChild;
+                foreach (Control oGrandChild in All(oChild)) yield return oGrandChild;
+            }
         }
 
         /// <summary>
