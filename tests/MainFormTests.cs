@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -274,6 +275,40 @@ namespace Logger.Tests
             Assert.Equal("LT-000123", oFile.sSerialNumber);
             Assert.Equal(new DateTime(2026, 12, 5, 12, 30, 30), oFile.oLogs[1].oDateTime);
             Assert.Equal(4f, oFile.oLogs[0].fSensor0);
+        }
+
+        [Fact]
+        public void AbortDuringAReadLeavesTheListAndTheLoggerActive()
+        {
+            ManualResetEvent oGo = new ManualResetEvent(false);
+            cRamka oFrame = null;
+            GM.delegateSendCommand oSend = (oRamka) => { if (oRamka.sCommand == "f") oFrame = oRamka; };
+            // The worker is held in the first block until Przerwij has been pressed
+            GM.delegateReadBlock oBlock = (oRamka) => { if (oRamka == oFrame) oGo.WaitOne(10000); };
+            GM.delSendCommand += oSend;
+            GM.delReadBlock += oBlock;
+            try
+            {
+                oProgram.Ui(() => { Logi.Reset(); oMainForm.menuItemDemo.PerformClick(); });
+                oProgram.UiLater(() => oMainForm.menuItemReadSessions.PerformClick());
+                FormOdczyt oForm = oProgram.WaitForForm<FormOdczyt>();
+                cProgramFixture.WaitFor(() => oFrame != null && oFrame.iReadBlockCounter == 1);
+
+                oProgram.Ui(() => cProgramFixture.All(oForm).OfType<Button>().Single(b => b.Text == "Przerwij").PerformClick());
+                oGo.Set();
+                oProgram.ReadConfiguration();
+            }
+            finally
+            {
+                oGo.Set();
+                GM.delSendCommand -= oSend;
+                GM.delReadBlock -= oBlock;
+            }
+
+            Assert.True(oFrame.bBreak);
+            Assert.False(oFrame.bResponse_Ok || oFrame.bResponse_Error);
+            Assert.Equal(1, oProgram.Ui(() => oMainForm.listBoxFiles.Items.Count));
+            Assert.True(GM.bLoggerActive);
         }
     }
 }
