@@ -120,8 +120,9 @@ namespace Logger
                         case "Status":        Global.oDeviceStatus = oControl; break;
                     }
                 }
+            else
+                GM.DataRead();
 
-            GM.DataRead();
             GM.ReadConfigurationOk();
         }
 

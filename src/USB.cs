@@ -24,7 +24,6 @@ namespace Logger
 
         private string     sPortName;
         private SerialPort oPort = null;
-        private bool       bConnected = true;   // Pierwsza nieudana próba zgłasza odłączenie
 
         public cUSB(string sPortName)
         {
@@ -78,7 +77,6 @@ namespace Logger
             oSerialPort.Open();
 
             oPort = oSerialPort;
-            bConnected = true;
             GM.CableUSBConnected();
         }
 
@@ -93,9 +91,9 @@ namespace Logger
 
             cSender.Delete_List();
 
-            if (bConnected)
+            // Odłączenie zgłaszane raz, także przy pierwszej nieudanej próbie
+            if (GM.eLoggerStatus != E_LoggerStatus.CABLE_USB_DISCONNECTED)
                 GM.CableUSBDisconnected();
-            bConnected = false;
         }
 
         /// <summary>
