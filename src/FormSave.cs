@@ -401,7 +401,7 @@ namespace Logger
 
 
             // Create a renderer and prepare (=layout) the document
-            MigraDocCore.Rendering.PdfDocumentRenderer renderer = new MigraDocCore.Rendering.PdfDocumentRenderer(false);
+            MigraDocCore.Rendering.PdfDocumentRenderer renderer = new MigraDocCore.Rendering.PdfDocumentRenderer(true);
             renderer.Document = document;
 
             renderer.RenderDocument();

@@ -64,6 +64,7 @@ namespace Logger
                 oLog.fSensor0 = Radek.Next (200, 300) / 10f;
                 oFile.oLogs.Add (oLog);
             }
+            oFile.oStopDateTime = oTime;
 
             oFiles.Add (oFile);
 

@@ -51,6 +51,7 @@ namespace Logger.Tests
             Assert.Equal(Logi.oFiles[0].GetInfo(), sShown[1]);
             Assert.Equal("100", sShown[2]);
             Assert.Equal(Logi.oFiles[0].oLogs[99].ToString(), sShown[3]);
+            Assert.Equal(Logi.oFiles[0].oLogs[99].oDateTime, Logi.oFiles[0].oStopDateTime);
         }
 
         [Fact]
@@ -87,6 +88,7 @@ namespace Logger.Tests
             Assert.Contains(Logi.oFiles[0].oLogs[0].ToString() + Environment.NewLine, sText);
             Assert.Contains(Logi.oFiles[0].oLogs[99].ToString() + Environment.NewLine, sText);
             Assert.StartsWith("%PDF", System.IO.File.ReadAllText(sPdf));
+            Assert.Contains("/Identity-H", System.IO.File.ReadAllText(sPdf));
             Assert.True(new FileInfo(sPdf).Length > 5000);
 
             cProgramFixture.WaitFor(() => oProgram.Ui(() => !oFormSave.Visible));
