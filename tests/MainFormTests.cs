@@ -87,8 +87,9 @@ namespace Logger.Tests
             Assert.Contains("Nazwa:\t\tNazwa Loggera", sText);
             Assert.Contains(Logi.oFiles[0].oLogs[0].ToString() + Environment.NewLine, sText);
             Assert.Contains(Logi.oFiles[0].oLogs[99].ToString() + Environment.NewLine, sText);
-            Assert.StartsWith("%PDF", System.IO.File.ReadAllText(sPdf));
-            Assert.Contains("/Identity-H", System.IO.File.ReadAllText(sPdf));
+            string sPdfText = System.IO.File.ReadAllText(sPdf);
+            Assert.StartsWith("%PDF", sPdfText);
+            Assert.Contains("/Identity-H", sPdfText);
             Assert.True(new FileInfo(sPdf).Length > 5000);
 
             cProgramFixture.WaitFor(() => oProgram.Ui(() => !oFormSave.Visible));
