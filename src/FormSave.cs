@@ -252,17 +252,19 @@ namespace Logger
         /// </summary>
         void GenerateTxt(string sPath)
         {
-            StreamWriter writer = new StreamWriter(sPath);
-            writer.WriteLine(GenerateHeader());
-            writer.WriteLine("");
-            foreach (Log oLog in oFile.oLogs)
+            using (StreamWriter writer = new StreamWriter(sPath))
             {
-                writer.WriteLine(oLog);
+                writer.WriteLine(GenerateHeader());
+                writer.WriteLine("");
+                foreach (Log oLog in oFile.oLogs)
+                {
+                    writer.WriteLine(oLog);
 
+                }
+                writer.WriteLine("");
+                writer.WriteLine(GenerateFooter());
+                writer.Close();
             }
-            writer.WriteLine("");
-            writer.WriteLine(GenerateFooter());
-            writer.Close();
         }
 
         void GeneratePdf( string sPath )

@@ -150,6 +150,11 @@ namespace Logger
                     
                 oRect.X += 8;
             }
+
+            oRedPen.Dispose();
+            oGreenBrush.Dispose();
+            oRedBrush.Dispose();
+            oOrangeBrush.Dispose();
         }
     }
 

@@ -312,7 +312,7 @@ namespace Logger
                 return true;
 
             // A repeat of the previous block is acknowledged but not stored again.
-            if (cBlok[1] == (cBlockNumber - 1))
+            if (cBlok[1] == (byte)(cBlockNumber - 1))
             {
                 bNACK = false;
                 bACK = true;

@@ -159,9 +159,8 @@ namespace Logger
                 }
             }
 
-            // Reached only when spaces shrink the text to two chars; the removed spaces are then
-            // lost from sTekst.
-            return "";
+            // Reached only when spaces shrink the text to two chars; the removed spaces are the tail.
+            return sEndString;
         }
 
         public static void TranslateControl(object oObject, eLanguages eLangTo,
@@ -213,8 +212,7 @@ namespace Logger
             {
                 MenuStrip oMenuStrip = oObject as MenuStrip;
 
-                // Assumes every top-level item is a menu item; any other kind in the strip throws.
-                foreach (ToolStripMenuItem oControl in oMenuStrip.Items)
+                foreach (ToolStripItem oControl in oMenuStrip.Items)
                 {
                     TranslateControl(oControl, eLangTo, eLangFrom);
                 }
@@ -226,7 +224,7 @@ namespace Logger
 
                 oToolStripMenuItem.Text = TranslateText(oToolStripMenuItem.Text, eLangTo, eLangFrom);
 
-                foreach (ToolStripMenuItem oControl in oToolStripMenuItem.DropDown.Items)
+                foreach (ToolStripItem oControl in oToolStripMenuItem.DropDown.Items)
                 {
                     TranslateControl (oControl, eLangTo, eLangFrom);
                 }

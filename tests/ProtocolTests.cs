@@ -58,6 +58,21 @@ namespace Logger.Tests
             Assert.True(cBlock.Check() && cBlock.bEND);
 
             Assert.Equal(sText, cBlock.GetData());
+
+            // Past block 255 the numbers wrap to 0; a repeated block 255 is still not stored
+            sText = new string('c', 128 * 255) + "d";
+            oBlocks = cSender.PrepareBlock(Encoding.ASCII.GetBytes(sText)).ToList();
+            cBlock.Clear();
+            for (int i = 0; i < oBlocks.Count; i++)
+            {
+                Feed(oBlocks[i]);
+                Assert.True(cBlock.Check());
+                if (i != 254) continue;
+                Feed(oBlocks[i]);
+                Assert.True(cBlock.Check() && cBlock.bACK);
+            }
+            Assert.True(cBlock.bEND);
+            Assert.Equal(sText, cBlock.GetData());
         }
     }
 }

@@ -20,5 +20,18 @@ namespace Logger.Tests
             Assert.Equal("Zatrzymany", Translate.TranslateText("Stopped", Translate.eLanguages.Polish, Translate.eLanguages.English));
             Assert.Equal("Nieznany tekst.", Translate.TranslateText("Nieznany tekst.", Translate.eLanguages.English));
         }
+
+        [Fact]
+        public void MenuWithASeparatorIsTranslatedPastIt()
+        {
+            System.Windows.Forms.ToolStripMenuItem oMenu = new System.Windows.Forms.ToolStripMenuItem("Plik");
+            oMenu.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
+            oMenu.DropDownItems.Add("Uwaga!");
+
+            Translate.TranslateControl(oMenu, Translate.eLanguages.English);
+
+            Assert.Equal("File", oMenu.Text);
+            Assert.Equal("Warning!", oMenu.DropDownItems[1].Text);
+        }
     }
 }
