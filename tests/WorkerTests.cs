@@ -188,8 +188,9 @@ namespace Logger.Tests
         {
             oProgram.Unplug();
             cProgramFixture.WaitFor(() => GM.eLoggerStatus == E_LoggerStatus.CABLE_USB_DISCONNECTED);
+            // The window shows the status later, from its own thread
+            cProgramFixture.WaitFor(() => oProgram.Ui(() => oProgram.oMainForm.toolStripStatusLabelStatus.Text) == "Kabel USB odłączony");
             Assert.False(GM.bInterfaceConnected);
-            Assert.Equal("Kabel USB odłączony", oProgram.Ui(() => oProgram.oMainForm.toolStripStatusLabelStatus.Text));
 
             oProgram.Plug();
             cProgramFixture.WaitFor(() => GM.eLoggerStatus == E_LoggerStatus.READ_DATA);
