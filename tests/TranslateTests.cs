@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
@@ -24,8 +25,8 @@ namespace Logger.Tests
         [Fact]
         public void MenuWithASeparatorIsTranslatedPastIt()
         {
-            System.Windows.Forms.ToolStripMenuItem oMenu = new System.Windows.Forms.ToolStripMenuItem("Plik");
-            oMenu.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
+            ToolStripMenuItem oMenu = new ToolStripMenuItem("Plik");
+            oMenu.DropDownItems.Add(new ToolStripSeparator());
             oMenu.DropDownItems.Add("Uwaga!");
 
             Translate.TranslateControl(oMenu, Translate.eLanguages.English);
